@@ -45,16 +45,17 @@ internal class MainForm : System.Windows.Forms.Form
             {
                 for (int i = 0; i < args.Length; i++)
                 {
-                    if ((args[i].ToLower() == "/F-dirbehind") && (i + 1 < args.Length))
+                    if ((args[i].ToLower() == "/f-dirbehind") && (i + 1 < args.Length))
                         fromDir = args[i + 1].TrimEnd('\\', '/');
                 }
             }
         }
 
-        InitializeComponent();
-
-        // set window bounds
+        // set window bounds (read before InitializeComponent, whose layout changes them)
         Rectangle bounds = AppSettings.Config.WindowPlacement;
+        bool isMaximized = AppSettings.Config.IsMaximized;
+
+        InitializeComponent();
 
         if (bounds == Rectangle.Empty ||
             bounds.Left < 0 ||
@@ -69,7 +70,7 @@ internal class MainForm : System.Windows.Forms.Form
             this.Bounds = bounds;
         }
 
-        if (AppSettings.Config.IsMaximized)
+        if (isMaximized)
             this.WindowState = FormWindowState.Maximized;
 
         if ((AppSettings.WhiteLabeling != null) && AppSettings.WhiteLabeling.HideToolbarAdvertisingButtons)
@@ -181,8 +182,10 @@ internal class MainForm : System.Windows.Forms.Form
             int iLastWidth = 120;
             for (int col = 0; col < sWidths.Length; col++)
             {
-                if (int.TryParse(sWidths[col].Trim(), out iLastWidth))
+                int iWidth;
+                if (int.TryParse(sWidths[col].Trim(), out iWidth))
                 {
+                    iLastWidth = iWidth;
                     worksheet.Columns[col].Width = (uint)iLastWidth;
                 }
             }
