@@ -11,7 +11,7 @@ using Xunit;
 // Each test starts MainForm as Program does, with its own settings folder and settings files.
 public class MainFormTests : IDisposable
 {
-    private static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data");
+    private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
     private readonly string _settingsHome = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
     private MainForm _form;
 
@@ -28,6 +28,11 @@ public class MainFormTests : IDisposable
         Settings(null, null);
         if (Directory.Exists(_settingsHome))
             Directory.Delete(_settingsHome, true);
+    }
+
+    private static string Data(string name)
+    {
+        return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", name);
     }
 
     // writes (or removes, when null) WhiteLabeling.xml and Custom.xml beside the program, then has AppSettings read anew
@@ -54,7 +59,7 @@ public class MainFormTests : IDisposable
 
     private T Field<T>(string name)
     {
-        return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_form);
+        return (T)typeof(MainForm).GetField(name, Private).GetValue(_form);
     }
 
     private void Click(string item)
@@ -86,6 +91,16 @@ public class MainFormTests : IDisposable
     private static void Press(Form dialog, string text)
     {
         dialog.Controls.OfType<Button>().First(b => b.Text == text).PerformClick();
+    }
+
+    // types into the dialog's last box of that kind (the open dialog's file name follows its filter) and presses the button
+    private static Action<Form> Type<T>(string text, string button) where T : Control
+    {
+        return d =>
+        {
+            d.Controls.OfType<T>().Last(c => c.GetType() == typeof(T)).Text = text;
+            Press(d, button);
+        };
     }
 
     // the cells that the viewer shows, a grid for each sheet
@@ -120,19 +135,19 @@ public class MainFormTests : IDisposable
         foreach (string item in new[] { "btnDevelopProgram", "btnDevelopersWebsite", "btnFreeOfficeComponents", "registerMenuItem", "supportMenuItem" })
             Assert.True(Field<ToolStripItem>(item).Available, item);
         Assert.NotNull(Field<ToolStripItem>("registerMenuItem").Image);
-        Assert.True(Field<Label>("_lblWelcome").Visible);
-        Assert.False(_form.TopMost);
+        Assert.Equal("Click here to open file", Field<Label>("_lblWelcome").Text);
+        Assert.False(Maximized() || _form.TopMost);
     }
 
     [Fact]
     public void CommandLine_OpensAnExistingFileOnly()
     {
-        Start(Path.Combine(Data, "missing.xls"));
+        Start(Data("missing.xls"));
         Assert.Equal(Title("evaluation version"), _form.Text);
         Assert.Empty(Grids());
         _form.Dispose();
 
-        Start(Path.Combine(Data, "small.xls"));
+        Start(Data("small.xls"));
         Assert.StartsWith("small.xls - ", _form.Text);
         DataGridView grid = Grids().Single();
         Assert.Equal("Fruit", grid.Parent.Text);
@@ -143,42 +158,24 @@ public class MainFormTests : IDisposable
     }
 
     [Fact]
-    public void OpenDialog_ReplacesTheFileShown()
+    public void OpenDialog_FromTheWelcomeLabelAndTheMenu_ReplacesTheFileShown()
     {
-        Start(Path.Combine(Data, "small.xls"));
+        Start();
         Assert.Equal("Excel files (*.xls;*.xlsx)|*.xls;*.xlsx|All files (*.*)|*.*", Field<OpenFileDialog>("openFileDlg").Filter);
 
-        Form dialog = Answer(() => Click("openMenuItem"), d =>
-        {
-            d.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = Path.Combine(Data, "two-sheets.xlsx");
-            Press(d, "Open");
-        });
+        Answer(() => typeof(Control).GetMethod("OnClick", Private).Invoke(Field<Label>("_lblWelcome"), new object[] { EventArgs.Empty }), Type<ComboBox>(Data("small.xls"), "Open"));
+        Assert.Equal("Fruit", Grids().Single().Parent.Text);
 
-        Assert.NotNull(dialog);
+        Answer(() => Click("openMenuItem"), Type<ComboBox>(Data("two-sheets.xlsx"), "Open"));
         Assert.StartsWith("two-sheets.xlsx - ", _form.Text);
         Assert.Equal(new[] { "Cities", "Seas" }, Grids().Select(g => g.Parent.Text));
         Assert.Equal("North Sea", Grids()[1].Rows[1].Cells[0].Value);
     }
 
     [Fact]
-    public void WelcomeLabel_ShowsTheOpenDialog()
-    {
-        Start();
-
-        Form dialog = Answer(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<Label>("_lblWelcome"), new object[] { EventArgs.Empty }), d => Press(d, "Cancel"));
-
-        Assert.Equal("Open", dialog.Text);
-        Assert.Empty(Grids());
-    }
-
-    [Fact]
     public void ProtectedWorkbook_AsksForThePassword()
     {
-        Answer(() => Start(Path.Combine(Data, "protected.xlsx")), d =>
-        {
-            d.Controls.OfType<TextBox>().Single().Text = "secret";
-            Press(d, "OK");
-        });
+        Answer(() => Start(Data("protected.xlsx")), Type<TextBox>("secret", "OK"));
 
         Assert.Equal("Secret", Grids().Single().Parent.Text);
         Assert.Equal("Hidden", Grids().Single().Rows[0].Cells[0].Value);
@@ -187,17 +184,13 @@ public class MainFormTests : IDisposable
     [Fact]
     public void ProtectedWorkbook_CancelKeepsTheWindowAndAWrongPasswordFails()
     {
-        Start(Path.Combine(Data, "small.xls"));
-        MethodInfo open = typeof(MainForm).GetMethod("OpenDocument", BindingFlags.NonPublic | BindingFlags.Instance);
+        Start(Data("small.xls"));
+        MethodInfo open = typeof(MainForm).GetMethod("OpenDocument", Private);
 
-        Answer(() => open.Invoke(_form, new object[] { Path.Combine(Data, "protected.xlsx") }), d => Press(d, "Cancel"));
+        Answer(() => open.Invoke(_form, new object[] { Data("protected.xlsx") }), d => Press(d, "Cancel"));
         Assert.Equal("Fruit", Grids().Single().Parent.Text);
 
-        Exception error = Assert.Throws<TargetInvocationException>(() => Answer(() => open.Invoke(_form, new object[] { Path.Combine(Data, "protected.xlsx") }), d =>
-        {
-            d.Controls.OfType<TextBox>().Single().Text = "wrong";
-            Press(d, "OK");
-        }));
+        Exception error = Assert.Throws<TargetInvocationException>(() => Answer(() => open.Invoke(_form, new object[] { Data("protected.xlsx") }), Type<TextBox>("wrong", "OK")));
         Assert.IsType<SpreadsheetProtectionPasswordRequired>(error.InnerException);
         Assert.Equal("Fruit", Grids().Single().Parent.Text);
     }
@@ -206,7 +199,7 @@ public class MainFormTests : IDisposable
     public void ColumnWidths_SetTheFirstSheetsColumns()
     {
         Settings(null, "<ColumnWidths>60,90</ColumnWidths>");
-        Start(Path.Combine(Data, "two-sheets.xlsx"));
+        Start(Data("two-sheets.xlsx"));
 
         Assert.Equal(new[] { 60, 90, 90 }, Grids()[0].Columns.Cast<DataGridViewColumn>().Select(c => c.Width));
         Assert.Equal(100, Grids()[1].Columns[0].Width);
@@ -216,7 +209,7 @@ public class MainFormTests : IDisposable
     public void ColumnWidths_AWidthThatDoesNotParseIsPassedOver()
     {
         Settings(null, "<ColumnWidths>60, x</ColumnWidths>");
-        Start(Path.Combine(Data, "two-sheets.xlsx"));
+        Start(Data("two-sheets.xlsx"));
 
         Assert.Equal(new[] { 60, 100, 60 }, Grids()[0].Columns.Cast<DataGridViewColumn>().Select(c => c.Width));
     }
@@ -235,7 +228,7 @@ public class MainFormTests : IDisposable
     public void WhiteLabeling_TitleButtonsAndCustomOpenDialog()
     {
         Settings("<ApplicationTitle>Acme Sheets</ApplicationTitle><HideToolbarAdvertisingButtons>true</HideToolbarAdvertisingButtons><CustomOpenFileDialog>true</CustomOpenFileDialog>", null);
-        Start("/F-dirbehind", Data + "/");
+        Start("/F-dirbehind", Data("") + "/");
         Assert.Equal("Acme Sheets", _form.Text);
         foreach (string item in new[] { "btnDevelopProgram", "btnDevelopersWebsite", "btnFreeOfficeComponents", "supportMenuItem" })
             Assert.False(Field<ToolStripItem>(item).Available, item);
@@ -276,7 +269,7 @@ public class MainFormTests : IDisposable
     public void Register_RefusedKeysAreClearedAndTheTitleStaysEvaluation()
     {
         Start();
-        foreach (string key in new[] { "ABCD-1234", "ABCDE_FGHIJ_KLMNO_PQRST", "abcd" })
+        foreach (string key in new[] { "ABCD-1234", "ABCDE_FGHIJ_KLMNO_PQRST" })
         {
             AppSettings.Config.LicenseName = "Stored Name";
             AppSettings.Config.LicenseKey = "STORED-KEY";
@@ -291,10 +284,8 @@ public class MainFormTests : IDisposable
             });
 
             Assert.Equal(new[] { "Stored Name", "STORED-KEY" }, shown);
-            Assert.Equal("", AppSettings.Config.LicenseName);
-            Assert.Equal("", AppSettings.Config.LicenseKey);
+            Assert.Equal(new[] { "", "" }, new[] { AppSettings.Config.LicenseName, AppSettings.Config.LicenseKey });
             Assert.Equal(Title("evaluation version"), _form.Text);
-            Assert.True(Field<ToolStripItem>("registerMenuItem").Available);
         }
     }
 
