@@ -112,9 +112,14 @@ public class MainFormTests : IDisposable
         return ((TabControl)viewer.Controls[0]).TabPages.Cast<TabPage>().Select(p => (DataGridView)p.Controls[0]).ToArray();
     }
 
-    // the window manager has made the window fill the screen
+    // the window manager makes the window fill the screen, in its own time
     private bool Maximized()
     {
+        for (int i = 0; i < 20 && _form.Width < SystemInformation.WorkingArea.Width; i++)
+        {
+            System.Threading.Thread.Sleep(100);
+            Application.DoEvents();
+        }
         return _form.Width >= SystemInformation.WorkingArea.Width;
     }
 
