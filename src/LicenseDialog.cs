@@ -45,9 +45,9 @@ internal class LicenseDialog : System.Windows.Forms.Form
         // 
         // txtName
         // 
-        this.txtName.Location = new System.Drawing.Point(100, 12);
+        this.txtName.Location = new System.Drawing.Point(115, 12);
         this.txtName.Name = "txtName";
-        this.txtName.Size = new System.Drawing.Size(260, 20);
+        this.txtName.Size = new System.Drawing.Size(245, 20);
         // 
         // lblKey
         // 
@@ -58,9 +58,9 @@ internal class LicenseDialog : System.Windows.Forms.Form
         // 
         // txtKey
         // 
-        this.txtKey.Location = new System.Drawing.Point(100, 42);
+        this.txtKey.Location = new System.Drawing.Point(115, 42);
         this.txtKey.Name = "txtKey";
-        this.txtKey.Size = new System.Drawing.Size(260, 20);
+        this.txtKey.Size = new System.Drawing.Size(245, 20);
         // 
         // btnOK
         // 
