@@ -16,14 +16,19 @@ internal class CustomOpenFileDialog : System.Windows.Forms.Form
     // the folder whose spreadsheet files are listed; the current folder when null
     public string StartDirectory { get; set; }
 
+    private string Folder
+    {
+        get { return StartDirectory ?? Environment.CurrentDirectory; }
+    }
+
     public string FileName
     {
-        get { return Path.GetFullPath(Path.Combine(StartDirectory ?? Environment.CurrentDirectory, (string)lstFiles.SelectedItem)); }
+        get { return Path.GetFullPath(Path.Combine(Folder, (string)lstFiles.SelectedItem)); }
     }
 
     protected override void OnLoad(EventArgs e)
     {
-        foreach (string file in Directory.GetFiles(StartDirectory ?? Environment.CurrentDirectory))
+        foreach (string file in Directory.GetFiles(Folder))
         {
             string extension = Path.GetExtension(file).ToLower();
             if (extension == ".xls" || extension == ".xlsx")

@@ -56,7 +56,11 @@ namespace Bytescout.Spreadsheet
                         {
                             object[] values = new object[reader.FieldCount];
                             for (int col = 0; col < values.Length; col++)
+                            {
                                 values[col] = reader.GetValue(col);
+                                if (values[col] != null && col > worksheet.NotEmptyColumnMax)
+                                    worksheet.NotEmptyColumnMax = col;
+                            }
                             worksheet.Rows.Add(values);
                         }
                         worksheets.Add(worksheet);
@@ -89,20 +93,11 @@ namespace Bytescout.Spreadsheet
             Name = name;
             Rows = new List<object[]>();
             Columns = new ColumnCollection();
+            NotEmptyColumnMax = -1;
         }
 
-        public int NotEmptyColumnMax
-        {
-            get
-            {
-                int max = -1;
-                foreach (object[] row in Rows)
-                    for (int col = row.Length - 1; col > max; col--)
-                        if (row[col] != null)
-                            max = col;
-                return max;
-            }
-        }
+        // the index of the last column that holds a value, found while the rows are read
+        public int NotEmptyColumnMax { get; internal set; }
     }
 
     public class ColumnCollection
