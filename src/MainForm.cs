@@ -84,6 +84,9 @@ internal class MainForm : System.Windows.Forms.Form
 
     protected override void OnLoad(EventArgs e)
     {
+        // the file from the command line is named in the title once it opens
+        string fileName = _fileName;
+        _fileName = null;
         _UpdateTitle();
 
         if (AppSettings.Custom != null)
@@ -96,8 +99,8 @@ internal class MainForm : System.Windows.Forms.Form
         }
 
         // open document
-        if (_fileName != null)
-            OpenDocument(_fileName);
+        if (fileName != null)
+            OpenDocument(fileName);
 
         base.OnLoad(e);
     }
@@ -146,9 +149,6 @@ internal class MainForm : System.Windows.Forms.Form
 
     private void OpenDocument(string fileName)
     {
-        this._fileName = fileName;
-        _UpdateTitle();
-
         Spreadsheet spreadsheet = new Spreadsheet();
         spreadsheet.RegistrationName = "YOUR_REGISTRATION_NAME";
         spreadsheet.RegistrationKey = "YOUR_REGISTRATION_KEY";
@@ -164,14 +164,33 @@ internal class MainForm : System.Windows.Forms.Form
             {
                 if (frmPassword.ShowDialog(this) == DialogResult.OK)
                 {
-                    spreadsheet.LoadFromFile(fileName, CacheType.Memory, "ignoredpass", Encoding.Default, frmPassword.Password);
+                    try
+                    {
+                        spreadsheet.LoadFromFile(fileName, CacheType.Memory, "ignoredpass", Encoding.Default, frmPassword.Password);
+                    }
+                    catch (Exception ex)
+                    {
+                        spreadsheet.Dispose();
+                        MessageBox.Show(ex.Message, this.ProductName);
+                        return;
+                    }
                 }
                 else
                 {
+                    spreadsheet.Dispose();
                     return;
                 }
             }
         }
+        catch (Exception ex)
+        {
+            spreadsheet.Dispose();
+            MessageBox.Show(ex.Message, this.ProductName);
+            return;
+        }
+
+        this._fileName = fileName;
+        _UpdateTitle();
 
         // setup widths
         if ((AppSettings.Custom != null) && !string.IsNullOrEmpty(AppSettings.Custom.ColumnWidths))

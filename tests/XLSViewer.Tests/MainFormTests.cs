@@ -67,7 +67,7 @@ public class MainFormTests : IDisposable
         Field<ToolStripItem>(item).PerformClick();
     }
 
-    // does what a user does, and answers the dialog that it brings up; returns that dialog, or null
+    // does what a user does, and answers each dialog that it brings up; returns the last dialog, or null
     private static Form Answer(Action action, Action<Form> answer)
     {
         Form dialog = null;
@@ -75,12 +75,9 @@ public class MainFormTests : IDisposable
         {
             timer.Tick += delegate
             {
-                dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                if (dialog != null)
-                {
-                    timer.Stop();
-                    answer(dialog);
-                }
+                Form next = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f != dialog);
+                if (next != null)
+                    answer(dialog = next);
             };
             timer.Start();
             action();
@@ -152,6 +149,11 @@ public class MainFormTests : IDisposable
         Assert.Empty(Grids());
         _form.Dispose();
 
+        // a file that is no spreadsheet shows the error
+        Assert.Equal("Simple XLS Viewer", Answer(() => Start(typeof(MainForm).Assembly.Location), d => Press(d, "OK")).Text);
+        Assert.Empty(Grids());
+        _form.Dispose();
+
         Start(Data("small.xls"));
         Assert.StartsWith("small.xls - ", _form.Text);
         DataGridView grid = Grids().Single();
@@ -187,7 +189,7 @@ public class MainFormTests : IDisposable
     }
 
     [Fact]
-    public void ProtectedWorkbook_CancelKeepsTheWindowAndAWrongPasswordFails()
+    public void ProtectedWorkbook_CancelKeepsTheWindowAndAWrongPasswordShowsTheError()
     {
         Start(Data("small.xls"));
         MethodInfo open = typeof(MainForm).GetMethod("OpenDocument", Private);
@@ -195,8 +197,14 @@ public class MainFormTests : IDisposable
         Answer(() => open.Invoke(_form, new object[] { Data("protected.xlsx") }), d => Press(d, "Cancel"));
         Assert.Equal("Fruit", Grids().Single().Parent.Text);
 
-        Exception error = Assert.Throws<TargetInvocationException>(() => Answer(() => open.Invoke(_form, new object[] { Data("protected.xlsx") }), Type<TextBox>("wrong", "OK")));
-        Assert.IsType<SpreadsheetProtectionPasswordRequired>(error.InnerException);
+        Form error = Answer(() => open.Invoke(_form, new object[] { Data("protected.xlsx") }), d =>
+        {
+            if (d is PasswordDialog)
+                Type<TextBox>("wrong", "OK")(d);
+            else
+                Press(d, "OK");
+        });
+        Assert.Equal("Simple XLS Viewer", error.Text);
         Assert.Equal("Fruit", Grids().Single().Parent.Text);
     }
 
