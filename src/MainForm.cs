@@ -137,7 +137,6 @@ internal class MainForm : System.Windows.Forms.Form
             }
 
             Assembly app = Assembly.GetExecutingAssembly();
-            object[] attributes = app.GetCustomAttributes(typeof(AssemblyProductAttribute), false);
             text += string.Format("{0} {1:0.0} ({2})",
                 this.ProductName,
                 app.GetName().Version,
