@@ -445,7 +445,7 @@ internal class MainForm : System.Windows.Forms.Form
         this.btnDevelopProgram.Size = new System.Drawing.Size(154, 27);
         this.btnDevelopProgram.Text = "Need a program like this?";
         this.btnDevelopProgram.ToolTipText = "Get more products from Contoso!";
-        this.btnDevelopProgram.Click += new System.EventHandler(this.btnDevelopSameMenuItem_Click);
+        this.btnDevelopProgram.Click += new System.EventHandler(this.btnDevelopProgram_Click);
         // 
         // btnFreeOfficeComponents
         // 
@@ -458,7 +458,7 @@ internal class MainForm : System.Windows.Forms.Form
         this.btnFreeOfficeComponents.Size = new System.Drawing.Size(88, 27);
         this.btnFreeOfficeComponents.Text = "Download";
         this.btnFreeOfficeComponents.ToolTipText = "Get more products from Contoso!";
-        this.btnFreeOfficeComponents.Click += new System.EventHandler(this.btnEditDlls_Click);
+        this.btnFreeOfficeComponents.Click += new System.EventHandler(this.btnFreeOfficeComponents_Click);
         // 
         // btnDevelopersWebsite
         // 
@@ -527,7 +527,7 @@ internal class MainForm : System.Windows.Forms.Form
         }
     }
 
-    private void btnEditDlls_Click(object sender, EventArgs e)
+    private void btnFreeOfficeComponents_Click(object sender, EventArgs e)
     {
         using (Process proc = new Process())
         {
@@ -550,7 +550,7 @@ internal class MainForm : System.Windows.Forms.Form
         Close();
     }
 
-    private void btnDevelopSameMenuItem_Click(object sender, EventArgs e)
+    private void btnDevelopProgram_Click(object sender, EventArgs e)
     {
         using (Process proc = new Process())
         {
